@@ -69,7 +69,7 @@ namespace IxvaVia.Modules.Video.User
 			}
 			else
 			{
-				myContentBind.ConditionExpress="User="+UserId+" and id="+id;
+				myContentBind.ConditionExpress="UserId="+UserId+" and id="+id;
 				myContentBind.Mode=OperationType.ModifyOnly;
 			}
             myContentBind.BindBeforeModifyOk += new EventHandler(bind_ok);
