@@ -1,6 +1,6 @@
 using System;
-using Jumbot.DataOper;
-using Jumbot.Common;
+using Jalronia.DataOper;
+using Jalronia.Common;
 
 namespace IxvaVia.DataObject
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Data;
-using Jumbot.DataOper;
-using Jumbot.Common;
+using Jalronia.DataOper;
+using Jalronia.Common;
 
 namespace IxvaVia.DataObject
 {
