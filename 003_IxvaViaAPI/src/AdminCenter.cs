@@ -62,14 +62,7 @@ namespace IxvaVia.API
 		protected void getEditDropDownList(ref DropDownList ddlClassId, ref DropDownList ddlReadGroup)
 		{
 			getEditDropDownList(ref ddlClassId);
-			if (IsPostBack)
-				return;
-			doh.Reset();
-			doh.SqlCmd = "SELECT [Id],[GroupName] FROM [jcms_normal_usergroup] ORDER BY [Id]";
-			ddlReadGroup.DataSource = doh.GetDataTable();
-			ddlReadGroup.DataTextField = "GroupName";
-			ddlReadGroup.DataValueField = "Id";
-			ddlReadGroup.DataBind();
+			BindList(ddlReadGroup, "SELECT [Id],[GroupName] FROM [jcms_normal_usergroup] ORDER BY [Id]");
 		}
 		/// <summary>
 		/// 批量操作内容:pass审核,nopass取消审核,top置顶,notop取消置顶,move转移栏目,del删除

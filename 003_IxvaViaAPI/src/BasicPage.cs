@@ -211,14 +211,22 @@ namespace IxvaVia.API
 		/// </summary>
 		protected void getEditDropDownList(ref DropDownList ddlClassId)
 		{
+			BindList(ddlClassId, "SELECT [Id],[Title] FROM [jcms_normal_class] WHERE [IsOut]=0 AND [ChannelId]=" + ChannelId + " ORDER BY [Id]");
+		}
+		/// <summary>
+		/// 首次打开页面时用SQL的结果(Id与第二列)填充下拉列表,回发时列表由ViewState保持
+		/// </summary>
+		protected void BindList(DropDownList ddl, string sql)
+		{
 			if (IsPostBack)
 				return;
 			doh.Reset();
-			doh.SqlCmd = "SELECT [Id],[Title] FROM [jcms_normal_class] WHERE [IsOut]=0 AND [ChannelId]=" + ChannelId + " ORDER BY [Id]";
-			ddlClassId.DataSource = doh.GetDataTable();
-			ddlClassId.DataTextField = "Title";
-			ddlClassId.DataValueField = "Id";
-			ddlClassId.DataBind();
+			doh.SqlCmd = sql;
+			DataTable dt = doh.GetDataTable();
+			ddl.DataSource = dt;
+			ddl.DataTextField = dt.Columns[1].ColumnName;
+			ddl.DataValueField = "Id";
+			ddl.DataBind();
 		}
 		#endregion
 	}

@@ -66,10 +66,7 @@ namespace IxvaVia.API
 		/// <returns>结果的JSON</returns>
 		protected string checkDel(string contentId, string type)
 		{
-			doh.Reset();
-			doh.ConditionExpress = "[Id]=@id and [UserId]=@userid";
-			doh.AddConditionParameter("@id", contentId);
-			doh.AddConditionParameter("@userid", UserId);
+			OwnContent(contentId);
 			if (doh.Delete("jcms_module_" + type) == 0)
 				return "{result :\"0\",returnval :\"不能删除别人的内容\"}";
 			return "{result :\"1\",returnval :\"成功删除\"}";
@@ -83,12 +80,19 @@ namespace IxvaVia.API
 		{
 			if (contentId == "0")
 				return;
+			OwnContent(contentId);
+			if (!doh.Exist("jcms_module_" + type))
+				Refuse("不能修改别人的内容", "html");
+		}
+		/// <summary>
+		/// 设置条件:会员自己的这条内容
+		/// </summary>
+		private void OwnContent(string contentId)
+		{
 			doh.Reset();
 			doh.ConditionExpress = "[Id]=@id and [UserId]=@userid";
 			doh.AddConditionParameter("@id", contentId);
 			doh.AddConditionParameter("@userid", UserId);
-			if (!doh.Exist("jcms_module_" + type))
-				Refuse("不能修改别人的内容", "html");
 		}
 		#endregion
 	}
