@@ -14,10 +14,10 @@ eq() { [ "$1" = "$2" ]; }
 sql() { sqlite3 "$DB" "$1"; }
 get() { curl -s -b "$1" "$B$2"; }
 post() { local c=$1 u=$2; shift 2; curl -s -b "$c" "$B$u" "$@"; }
-# 先打开表单取得__VIEWSTATE和__EVENTVALIDATION,再点击保存
+# 先打开表单取得__VIEWSTATE、__EVENTVALIDATION和未给出的添加时间(如浏览器),再点击保存
 save() {
-	local c=$1 u=$2 p a=(); shift 2; p=$(get "$c" "$u")
-	for n in __VIEWSTATE __EVENTVALIDATION; do a+=(--data-urlencode "$n=$(grep -o "id=\"$n\" value=\"[^\"]*\"" <<< "$p" | sed 's/.*value="//;s/"$//')"); done
+	local c=$1 u=$2 p n a=(); shift 2; p=$(get "$c" "$u")
+	for n in __VIEWSTATE __EVENTVALIDATION txtAddDate; do [[ " $* " == *" $n="* ]] || a+=(--data-urlencode "$n=$(grep -o "<input[^>]*name=\"$n\"[^>]*>" <<< "$p" | grep -o 'value="[^"]*"' | sed 's/^value="//;s/"$//')"); done
 	for kv; do a+=(--data-urlencode "$kv"); done
 	curl -s -b "$c" "$B$u" "${a[@]}" --data-urlencode 'btnSave=保存'
 }
@@ -37,18 +37,19 @@ t "admin add stores the row" eq "$(sql "select ChannelId,ClassId,IsPass,IsImg,Pa
 t "admin add stores the tags" eq "$(sql 'select group_concat(Title) from jcms_normal_tag where ChannelId=1')" "a,b,c"
 N=$(sql "$VIDEOS"); R=$(save "$AD" "$AE?ccid=1&id=0" txtTitle=NoUrl ddlClassId=1 ddlReadGroup=0 chkIsEdit=on)
 t "admin add without video address is refused" eval 'has "$R" "请填写视频地址!" && eq "$(sql "$VIDEOS")" "$N"'
-save "$AD" "$AE?ccid=1&id=0" txtTitle=Second ddlClassId=1 ddlReadGroup=0 chkIsEdit=on txtVideoUrl=http://v/3.mp4 > /dev/null
+save "$AD" "$AE?ccid=1&id=0" txtTitle=Second ddlClassId=1 ddlReadGroup=0 'txtAddDate=2020-06-01 08:00:00' txtVideoUrl=http://v/3.mp4 > /dev/null
 S=$(sql 'select max(Id) from jcms_module_video')
+t "admin add keeps the chosen date and the unchecked reviewed box" eq "$(sql "select AddDate,IsPass from jcms_module_video where Id=$S")" "2020-06-01 08:00:00|0"
 t "admin modify form shows the stored values" has "$(get "$AD" "$AE?ccid=1&id=$S")" 'value="http://v/3.mp4"'
-R=$(save "$AD" "$AE?ccid=1&id=$S" txtTitle=Second2 ddlClassId=1 ddlReadGroup=0 chkIsEdit=on txtVideoUrl=http://v/4.mp4)
-t "admin modify updates that row only" eval 'has "$R" "成功保存" && eq "$(sql "select Title,VideoUrl from jcms_module_video where Id in ($A,$S) order by Id")" "$(printf "&lt;b&gt;First&lt;/b&gt;|http://v/1.mp4|||http://v/\"2.mp4\nSecond2|http://v/4.mp4")"'
+R=$(save "$AD" "$AE?ccid=1&id=$S" txtTitle=Second2 ddlClassId=1 ddlReadGroup=0 chkIsEdit=on txtVideoUrl=http://v/4.mp4 'txtAddDate=2020-07-01 08:00:00')
+t "admin modify updates that row only" eval 'has "$R" "成功保存" && eq "$(sql "select Title,VideoUrl from jcms_module_video where Id in ($A,$S) order by Id")" "$(printf "&lt;b&gt;First&lt;/b&gt;|http://v/1.mp4|||http://v/\"2.mp4\nSecond2|http://v/4.mp4")" && eq "$(sql "select AddDate from jcms_module_video where Id=$S")" "2020-07-01 08:00:00"'
 
 echo "# 后台:列表、标题检查、批量、删除"
 R=$(get "$AD" "$AA?oper=list&ccid=1")
 t "admin list answers the channel's videos" eval 'has "$R" "recordcount :2" && has "$R" "Second2"'
 t "admin list filters by class" eval 'R=$(get "$AD" "$AA?oper=list&ccid=1&cid=1"); has "$R" "recordcount :1" && has "$R" "Second2"'
 t "admin list filters by key in field" has "$(get "$AD" "$AA?oper=list&ccid=1&f=VideoUrl&k=v/1.mp4")" '"Id":'$A','
-t "admin list filters by date" eval 'has "$(get "$AD" "$AA?oper=list&ccid=1&d=$(date +%F)")" "recordcount :2" && has "$(get "$AD" "$AA?oper=list&ccid=1&d=2001-01-01")" "recordcount :0"'
+t "admin list filters by date" eval 'R=$(get "$AD" "$AA?oper=list&ccid=1&d=$(date +%F)"); has "$R" "recordcount :1" && has "$R" "\"Id\":$A," && R=$(get "$AD" "$AA?oper=list&ccid=1&d=2020-07-01"); has "$R" "recordcount :1" && has "$R" "\"Id\":$S,"'
 R=$(get "$AD" "$AA?oper=list&ccid=1&pagesize=1&page=2")
 t "admin list pages" eval 'has "$R" "\"Id\":$A," && hasnt "$R" "\"Id\":$S,"'
 t "admin checkname new" eval 'has "$(get "$AD" "$AA?oper=checkname&ccid=1&id=0&txtTitle=Second2")" "不可添加" && has "$(get "$AD" "$AA?oper=checkname&ccid=1&id=0&txtTitle=New")" "可以添加"'
@@ -69,9 +70,9 @@ t "admin del removes the row" eval 'has "$(post "$AD" "$AA?oper=del&ccid=1" --da
 echo "# 会员中心"
 R=$(get "$M1" "$UE?ccid=1&id=0")
 t "member add form: editor and user id from the member" eval 'has "$R" "value=\"member1\"" && has "$(grep -o "<input[^>]*txtUserId[^>]*>" <<< "$R")" "value=\"1\""'
-R=$(save "$M1" "$UE?ccid=1&id=0" txtTitle=Mine ddlClassId=1 txtVideoUrl=http://m/1.mp4)
+R=$(save "$M1" "$UE?ccid=1&id=0" txtTitle=Mine ddlClassId=1 txtVideoUrl=http://m/1.mp4 'txtAddDate=2019-03-02 09:00:00')
 M=$(sql 'select max(Id) from jcms_module_video')
-t "member add stores own unpassed row" eval 'has "$R" "/cmsfile/user/otherpage/close.htm" && eq "$(sql "select UserId,IsPass,Editor from jcms_module_video where Id=$M")" "1|0|member1"'
+t "member add stores own unpassed row" eval 'has "$R" "/cmsfile/user/otherpage/close.htm" && eq "$(sql "select UserId,IsPass,Editor,AddDate from jcms_module_video where Id=$M")" "1|0|member1|2019-03-02 09:00:00"'
 N=$(sql "$VIDEOS")
 t "member add without video address is refused" eval 'has "$(save "$M1" "$UE?ccid=1&id=0" txtTitle=X ddlClassId=1)" "请填写视频地址!" && eq "$(sql "$VIDEOS")" "$N"'
 save "$M2" "$UE?ccid=1&id=0" txtTitle=Theirs ddlClassId=1 txtVideoUrl=http://m/2.mp4 > /dev/null
@@ -79,7 +80,7 @@ O=$(sql 'select max(Id) from jcms_module_video')
 R=$(get "$M1" "$UA?oper=list&ccid=1")
 t "member list shows own videos only" eval 'has "$R" "recordcount :1" && has "$R" "Mine" && hasnt "$R" "Theirs"'
 t "member checkname" eval 'has "$(get "$M1" "$UA?oper=checkname&ccid=1&id=0&txtTitle=Theirs")" "不可添加" && has "$(get "$M1" "$UA?oper=checkname&ccid=1&id=$M&txtTitle=Mine")" "可以修改"'
-t "member modify own video" eval 'has "$(get "$M1" "$UE?ccid=1&id=$M")" "value=\"Mine\"" && save "$M1" "$UE?ccid=1&id=$M" txtTitle=Mine2 ddlClassId=1 txtVideoUrl=http://m/1.mp4 && eq "$(sql "select Title from jcms_module_video where Id=$M")" Mine2'
+t "member modify own video" eval 'has "$(get "$M1" "$UE?ccid=1&id=$M")" "value=\"Mine\"" && save "$M1" "$UE?ccid=1&id=$M" txtTitle=Mine2 ddlClassId=1 txtVideoUrl=http://m/1.mp4 "txtAddDate=2019-04-02 09:00:00" && eq "$(sql "select Title,AddDate from jcms_module_video where Id=$M")" "Mine2|2019-04-02 09:00:00"'
 t "member modify of another's video is refused" eval 'has "$(get "$M1" "$UE?ccid=1&id=$O")" "不能修改别人的内容"'
 t "member del of another's video is refused" eval 'has "$(post "$M1" "$UA?oper=del&ccid=1" --data id=$O)" "{result :\"0\"" && eq "$(sql "$VIDEOS where Id=$O")" 1'
 t "member del own video" eval 'has "$(post "$M1" "$UA?oper=del&ccid=1" --data id=$M)" "成功删除" && eq "$(sql "$VIDEOS where Id=$M")" 0'

@@ -186,7 +186,7 @@ namespace IxvaVia.API
 			if (date != "")
 			{
 				where += " AND [AddDate] LIKE @date";
-				doh.AddConditionParameter("@date", Validator.StrToDate(date, DateTime.Now).ToShortDateString() + "%");
+				doh.AddConditionParameter("@date", Validator.StrToDate(date, DateTime.Now).ToString("yyyy-MM-dd") + "%");
 			}
 			if (isPass != "2")
 				where += " AND [IsPass]=" + Str2Int(isPass, 0);

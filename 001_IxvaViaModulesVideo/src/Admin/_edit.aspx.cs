@@ -79,8 +79,8 @@ namespace IxvaVia.Modules.Video.Admin
 			if(this.id=="0")
 			{
 				myContentBind.Mode=OperationType.AddOnly;
-				chkIsEdit.Checked=true; 
-				txtAddDate.Text=staticFunction.GetNow("time");
+				if(!IsPostBack) chkIsEdit.Checked=true;
+				if(!IsPostBack) txtAddDate.Text=staticFunction.GetNow("time");
 			}
 			else
 			{
@@ -140,7 +140,7 @@ namespace IxvaVia.Modules.Video.Admin
 			doh.AddFieldItem("IsImg","1");
 			else
 			doh.AddFieldItem("IsImg","0");
-			doh.AddFieldItem("AddDate",DateTime.Now.ToString());
+			doh.AddFieldItem("AddDate",txtAddDate.Text);
 			doh.Update("jcms_module_video");
 
             DeleteContentFile(this.id);

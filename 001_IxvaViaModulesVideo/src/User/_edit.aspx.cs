@@ -65,7 +65,7 @@ namespace IxvaVia.Modules.Video.User
 			if(this.id=="0")
 			{
 				myContentBind.Mode=OperationType.AddOnly;
-				txtAddDate.Text=staticFunction.GetNow("time");
+				if(!IsPostBack) txtAddDate.Text=staticFunction.GetNow("time");
 			}
 			else
 			{
@@ -126,7 +126,7 @@ namespace IxvaVia.Modules.Video.User
 			else
 			doh.AddFieldItem("IsImg","0");
 			doh.AddFieldItem("IsPass","0");
-			doh.AddFieldItem("AddDate",DateTime.Now.ToString());
+			doh.AddFieldItem("AddDate",txtAddDate.Text);
 			doh.Update("jcms_module_video");
 
 			FinalMessage("成功保存","/cmsfile/user/otherpage/close.htm",0);
