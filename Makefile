@@ -10,27 +10,27 @@ FCGIPORT ?= 9000
 
 build: $(BIN)/IxvaVia.Modules.Video.dll
 
-$(BIN)/Jalronia.Common.dll: $(wildcard 005_JalroniaCommon/src/*.cs)
+$(BIN)/Jalronia.Common.dll: $(wildcard Jalronia.Common/*.cs)
 	mkdir -p $(BIN)
 	$(MCS) $(WEB) -out:$@ $^
 
-$(BIN)/Jalronia.DataOper.dll: $(wildcard 004_JalroniaDataOper/src/*.cs) $(BIN)/Jalronia.Common.dll
+$(BIN)/Jalronia.DataOper.dll: $(wildcard Jalronia.DataOper/*.cs Jalronia.DataOper/UI/*.cs) $(BIN)/Jalronia.Common.dll
 	$(MCS) $(WEB) -r:Mono.Data.Sqlite.dll -out:$@ $(filter %.cs,$^) -r:$(BIN)/Jalronia.Common.dll
 
-$(BIN)/IxvaVia.DataObject.dll: $(wildcard 002_IxvaViaDataObject/src/*.cs) $(BIN)/Jalronia.DataOper.dll
+$(BIN)/IxvaVia.DataObject.dll: $(wildcard IxvaVia.DataObject/*.cs) $(BIN)/Jalronia.DataOper.dll
 	$(MCS) $(WEB) -out:$@ $(filter %.cs,$^) -r:$(BIN)/Jalronia.Common.dll -r:$(BIN)/Jalronia.DataOper.dll
 
-$(BIN)/IxvaVia.API.dll: $(wildcard 003_IxvaViaAPI/src/*.cs) $(BIN)/IxvaVia.DataObject.dll
+$(BIN)/IxvaVia.API.dll: $(wildcard IxvaVia.API/*.cs) $(BIN)/IxvaVia.DataObject.dll
 	$(MCS) $(WEB) -r:System.Web.Extensions.dll -out:$@ $(filter %.cs,$^) -r:$(BIN)/Jalronia.Common.dll -r:$(BIN)/Jalronia.DataOper.dll -r:$(BIN)/IxvaVia.DataObject.dll
 
-$(BIN)/IxvaVia.Modules.Video.dll: $(shell find 001_IxvaViaModulesVideo/src -name '*.cs') $(BIN)/IxvaVia.API.dll
+$(BIN)/IxvaVia.Modules.Video.dll: $(shell find IxvaVia.Modules.Video -name '*.cs') $(BIN)/IxvaVia.API.dll
 	$(MCS) $(WEB) -out:$@ $(filter %.cs,$^) -r:$(BIN)/Jalronia.Common.dll -r:$(BIN)/Jalronia.DataOper.dll -r:$(BIN)/IxvaVia.DataObject.dll -r:$(BIN)/IxvaVia.API.dll
 
 # 站点:www下的文件、模块的页面、bin,没有数据库时用schema.sql新建
 site: build
 	mkdir -p $(SITE)/bin $(SITE)/modules/video $(SITE)/App_Data
 	cp -r www/. $(SITE)/
-	cd 001_IxvaViaModulesVideo/src && find . -name '*.as?x' -exec cp --parents {} ../../$(SITE)/modules/video/ \;
+	cd IxvaVia.Modules.Video && find . -name '*.as?x' -exec cp --parents {} ../$(SITE)/modules/video/ \;
 	cp $(BIN)/*.dll $(SITE)/bin/
 	[ -f $(SITE)/App_Data/ixvavia.db ] || sqlite3 $(SITE)/App_Data/ixvavia.db < schema.sql
 
