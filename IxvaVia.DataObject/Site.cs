@@ -27,7 +27,7 @@ namespace IxvaVia.DataObject
 		private bool m_IsHtml;
 		private bool m_AllowReg;
 		private bool m_OnlyEmail;
-		private bool m_CheckReg;
+		private bool m_CheckUser;
 		private string m_StaticExt;
 		private string m_ICP;
 		private string m_UserItem;
@@ -135,8 +135,8 @@ namespace IxvaVia.DataObject
 		/// </summary>
 		public bool CheckUser
 		{
-			get { return m_CheckReg;}
-			set { m_CheckReg = value;}
+			get { return m_CheckUser;}
+			set { m_CheckUser = value;}
 		}
 		/// <summary>
 		/// 每页显示记录

@@ -90,7 +90,7 @@ namespace IxvaVia.Modules.Video.Controls
 					+te.Channel.Type+ContentId+"_"+_currentPage+site.StaticExt;
 
                 //静态页面的访问路径,不含Request.PhysicalApplicationPath
-                string pgCachePath_t = site.Dir
+                string pgCacheUrl = site.Dir
                     + te.Channel.Dir + "/"
                     + te.Channel.Type + "/"
                     + Convert.ToDateTime(addDate).ToString("yyyy-MM") + "/"
@@ -103,12 +103,12 @@ namespace IxvaVia.Modules.Video.Controls
 					
 					SaveHtmlFile(PageStr,pgCachePath);
 				}
-                RedirectUrl(pgCachePath_t);//页面重定向
+                RedirectUrl(pgCacheUrl);//页面重定向
 			} 
 		}
  
 
-        private void p__replaceSingleVideo(DataTable dt, ref string PageStr, ref ArrayList ContentList)
+        private void replaceSingleVideo(DataTable dt, ref string PageStr, ref ArrayList ContentList)
         {
             //替换数组
             string Content = dt.Rows[0]["VideoUrl"].ToString().Replace("|||", "\r");
@@ -160,7 +160,7 @@ namespace IxvaVia.Modules.Video.Controls
 			ContentList.Add(PageStr); 
  
 
-            p__replaceSingleVideo(dtCont, ref PageStr, ref ContentList);
+            replaceSingleVideo(dtCont, ref PageStr, ref ContentList);
 
 
 
