@@ -199,12 +199,11 @@ namespace IxvaVia.DataObject
             OnlyEmail = sa[6] == "1";
             CheckUser = sa[7] == "1";
             // 20 is the value passed to the converter for the page size.
-            PageCount = Validator.StrToInt(sa[8].ToString(), 20);
+            PageCount = Validator.StrToInt(sa[8], 20);
             Url = sa[9];
             KeyWords = sa[10];
             Description = sa[11];
-            // Worked example: a stored "0" gives IsHtml true, and "1" or any other text gives
-            // false.
+            // A stored "0" gives IsHtml true, and "1" or any other text gives false.
             IsHtml = sa[12] == "0";//5.0的设置这是反的
             Dir = sa[13];
             StaticExt = sa[14];

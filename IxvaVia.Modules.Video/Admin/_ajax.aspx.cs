@@ -98,8 +98,6 @@ namespace IxvaVia.Modules.Video.Admin
             string ClassId = Str2Str(q("cid"));
             string key = q("k");
             string field = q("f");
-            string path = q("p");
-            string trackTagValue = q("t");
             string date = q("d");
 
             int _Page = Int_ThisPage();
